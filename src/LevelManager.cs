@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using SolreRen;
 
 /// <summary>
 /// Singleton that builds the stage for the current game mode. DestroyOldObjects must run before

@@ -32,14 +32,14 @@ public class LifeSystemManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Countdown text from elapsed minutes and seconds. For example, 3 min 20 s elapsed gives
-    /// "12:40".
+    /// Countdown text of what is left of the fifteen minutes. For example, 3 min 20 s elapsed gives
+    /// "11:40".
     /// </summary>
     public string GetTimeAsString()
     {
         return (string.Format("{0:00}:{1:00}", 
-                      15 - m_nMin,
-                      60 - m_nSec
+                      (900 - m_nMin * 60 - m_nSec) / 60,
+                      (900 - m_nMin * 60 - m_nSec) % 60
                 )
             );
     }

@@ -56,7 +56,9 @@ public class SocialItemBarManager : MonoBehaviour
         }
         else
         {
+            // A later copy stops here, so that it does not pay a GetCoin video a second time.
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);

@@ -21,9 +21,8 @@ public class TheGameModes : MonoBehaviour
     {
         global_nIndexOfLevel++;
 
-        // Moves to the next world only after the index passes m_nMaxLevelOfWorld, not when it
-        // reaches it.
-        if (global_nIndexOfLevel > GameConfig.Instance.m_nMaxLevelOfWorld)
+        // Moves to the next world when the index reaches m_nMaxLevelOfWorld, which has no level.
+        if (global_nIndexOfLevel >= GameConfig.Instance.m_nMaxLevelOfWorld)
         {
             global_nIndexOfWorld++;
             global_nIndexOfLevel = 0;

@@ -1,0 +1,5 @@
+public enum BulletStatus
+{
+    InGun,
+    Shooted
+}
