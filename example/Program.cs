@@ -6,6 +6,6 @@ using System.IO;
 using UnityEngine;
 
 Scenes.Register();
-Engine.DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Application.identifier);
+Engine.DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), Application.identifier);
 Engine.Open(args.Length > 0 ? args[0] : "StartScene");
 Engine.Run(Console.In);

@@ -301,7 +301,13 @@ namespace UnityEngine
         {
             string[] parts = line.Trim().Split(' ', 2);
             string arg = parts.Length > 1 ? parts[1].Trim() : "";
-            GameObject go = parts[0] == "click" || parts[0] == "tap" ? Find(arg) : null;
+            GameObject go = null;
+            if (parts[0] == "click" || parts[0] == "tap")
+            {
+                // Input reaches the scripts in a frame, after the Start of what has just been enabled.
+                StartNew();
+                go = Find(arg);
+            }
             switch (parts[0])
             {
                 case "wait":

@@ -29,12 +29,13 @@ public abstract class Play
         Engine.Open(sScene);
     }
 
+    // What was printed since the last run, the commands' output last.
     protected string Run(params string[] arrayCommands)
     {
-        m_pOut.GetStringBuilder().Clear();
         foreach (string sCommand in arrayCommands)
             Engine.Command(sCommand);
         string sOut = m_pOut.ToString();
+        m_pOut.GetStringBuilder().Clear();
         Assert.DoesNotContain("Exception", sOut);
         return sOut;
     }
