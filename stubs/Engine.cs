@@ -224,10 +224,10 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() => s_listObjects.Where(o => o.activeInHierarchy)
             .SelectMany(o => o.m_listComponents.OfType<MonoBehaviour>()).Where(b => b.m_bAwoken).ToList();
 
-        static void SendAll(string message, bool bStartedOnly = true)
+        static void SendAll(string message)
         {
             foreach (var b in Behaviours())
-                if (!b.destroyed && b.gameObject.activeInHierarchy && (b.m_bStarted || !bStartedOnly))
+                if (!b.destroyed && b.gameObject.activeInHierarchy && b.m_bStarted)
                     Send(b, message);
         }
 
