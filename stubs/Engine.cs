@@ -76,10 +76,13 @@ namespace UnityEngine
             SolreRen.UnityRewardVideoManager.Instance.OnWatchVideoSuccess = new Events.UnityEvent();
         }
 
+        // An unknown scene name is an error, as in Unity.
+        static string InBuild(string name) =>
+            s_dictScenes.ContainsKey(name) ? name : throw new ArgumentException("Scene '" + name + "' is not in the build");
+
         public static void Open(string name)
         {
-            if (!s_dictScenes.ContainsKey(name))
-                throw new ArgumentException("Scene '" + name + "' is not in the build");
+            InBuild(name);
             foreach (var go in s_listObjects.Where(o => o.transform.parent == null && !o.m_bKept).ToList())
                 DestroyNow(go);
             int nFirst = s_listObjects.Count;
@@ -94,18 +97,11 @@ namespace UnityEngine
             StartNew();
         }
 
-        internal static void LoadScene(string name)
-        {
-            if (!s_dictScenes.ContainsKey(name))
-                throw new ArgumentException("Scene '" + name + "' is not in the build");
-            s_sPendingScene = name;
-        }
+        internal static void LoadScene(string name) => s_sPendingScene = InBuild(name);
 
         internal static AsyncOperation LoadSceneAsync(string name)
         {
-            if (!s_dictScenes.ContainsKey(name))
-                throw new ArgumentException("Scene '" + name + "' is not in the build");
-            var op = new AsyncOperation { m_sScene = name };
+            var op = new AsyncOperation { m_sScene = InBuild(name) };
             s_listLoads.Add(op);
             return op;
         }
