@@ -90,6 +90,7 @@ public class LevelManager : MonoBehaviour
             m_nIndexOfWorld = rand / 45;
             m_nIndexOfLevel = rand % 45;
 
+            TheGameModes.global_nIndexOfWorld = m_nIndexOfWorld;
             TheGameModes.global_nIndexOfLevel = m_nIndexOfLevel;
 
             m_pCurrentWorld = DataLoader.Instance.m_listWorlds[TheGameModes.global_nIndexOfWorld];

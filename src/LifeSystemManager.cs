@@ -115,7 +115,7 @@ public class LifeSystemManager : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.R))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.R))
         {
             PopLife();
         }

@@ -36,12 +36,6 @@ public class MenuWin : MonoBehaviour
         m_pBtnReplay.onClick.AddListener(() => { OnButtonClick(m_pBtnReplay); });
         m_pBtnHome.onClick.AddListener(() => { OnButtonClick(m_pBtnHome); });
 
-        // Best is the larger of the level's recorded score and this run's score. For example, a
-        // recorded 1200 and a run of 900 shows "Best: 1200".
-        int nBestScore = Mathf.Max(LevelManager.Instance.m_pLevel.m_nScoreRecorded, Player.Instance.m_nScore);
-        m_pTxtBestScore.text = "Best: " + nBestScore.ToString();
-        m_pTxtPlayerScore.text = "Score: " + Player.Instance.m_nScore.ToString();
-
         AdmobManager.Instance.ShowBanner(true);
     }
 
@@ -56,6 +50,12 @@ public class MenuWin : MonoBehaviour
         }
 
         m_pImgCover.gameObject.SetActive(true);
+
+        // Best is the larger of the level's recorded score and this run's score. For example, a
+        // recorded 1200 and a run of 900 shows "Best: 1200".
+        int nBestScore = Mathf.Max(LevelManager.Instance.m_pLevel.m_nScoreRecorded, Player.Instance.m_nScore);
+        m_pTxtBestScore.text = "Best: " + nBestScore.ToString();
+        m_pTxtPlayerScore.text = "Score: " + Player.Instance.m_nScore.ToString();
 
         AdmobManager.Instance.ShowInterstitialAds(ShowAdsMenu.Win);
 

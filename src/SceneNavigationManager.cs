@@ -13,8 +13,8 @@ public class SceneNavigationManager : MonoBehaviour {
     public string sCurrentSceneName {
         get {
             // The enum value indexes strScenes, so Menu and Main must map to 0 and 1 in that
-            // order.
-            return strScenes[(int)m_eCurrentScene];
+            // order; Loading has no entry and names m_sLoadingScene.
+            return m_eCurrentScene == GameScene.Loading ? m_sLoadingScene : strScenes[(int)m_eCurrentScene];
         }
     }
     public GameScene m_eLastScene;

@@ -15,7 +15,7 @@ public class Simple3D : MonoBehaviour
 
 	private void Awake()
 	{
-		pMeshFilter = new MeshFilter();
+		pMeshFilter = GetComponent<MeshFilter>();
 		pMesh = new Mesh();
 		pMesh.Clear();
 

@@ -129,6 +129,8 @@ public class SocialItemBarManager : MonoBehaviour
             if (LifeSystemManager.Instance.IsOutOfLives())
             {
                 m_pTxtLives.text = LifeSystemManager.Instance.GetTimeAsString();
+                // Cached as 0, so the count is shown again once any life comes back.
+                m_nLives = UserStorage.Instance.m_nLives;
             }
             else
             {

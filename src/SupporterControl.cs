@@ -123,6 +123,7 @@ public class SupporterControl : MonoBehaviour
     /// </summary>
     public void OnResetSupporter()
     {
+        m_bIsAllowShoot = false;
         m_iNumberBullet = TheEffectConfig.M_INUM_OF_BULLET_SUPPORT;
 
         if(m_animAnimator != null)
@@ -233,7 +234,7 @@ public class SupporterControl : MonoBehaviour
     /// </summary>
     public void OnShoot()
     {
-        if (m_objBulletInFrog == null || m_iNumberBullet <= 0)
+        if (m_objBulletInFrog == null || m_iNumberBullet <= 0 || LevelManager.Instance.m_listPaths[0].m_listBalls.Count == 0)
             return;
 
         ///Check distance from frog to test ball.
@@ -348,10 +349,12 @@ public class SupporterControl : MonoBehaviour
         objEff.transform.SetParent(this.transform);
         objEff.transform.localPosition = Vector3.zero;
 
-        // Iterates backwards so RemoveAt does not skip entries while every active bullet goes back
-        // to the pool.
+        // Iterates backwards so RemoveAt does not skip entries while every active bullet but the
+        // loaded one goes back to the pool.
         for(int i = m_listActiveBullets.Count - 1; i >=0; --i)
         {
+            if (m_listActiveBullets[i] == m_objBulletInFrog)
+                continue;
             ReturnBulletPool(m_listActiveBullets[i]);
             m_listActiveBullets.RemoveAt(i);
         }

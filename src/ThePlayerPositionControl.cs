@@ -35,7 +35,7 @@ public class ThePlayerPositionControl : MonoBehaviour
     private void OnMouseUp()
     {
 
-        PlayerControl.Instance.m_bMouseTouchOnBase = true;
+        PlayerControl.Instance.m_bMouseTouchOnBase = false;
     }
 
 }

@@ -19,6 +19,13 @@ public class GameTests : Play
         Assert.Equal(new Vector3(0, 2), Levels.m_objSupporterContainer.transform.position);
         Assert.StartsWith("Background_ground_", GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite.name);
         Assert.True((Vector2)Levels.m_objPlayerPos1.transform.position == (Vector2)PlayerControl.Instance.transform.position);
+
+        // The level data is that of the stage's own random world.
+        for (int i = 0; i < 8; i++, GamePlayManager.Instance.GotoNextLevel())
+        {
+            Assert.Same(DataLoader.Instance.m_listWorlds[Levels.m_nIndexOfWorld].m_listLevels[Levels.m_nIndexOfLevel], Levels.m_pLevel);
+            Assert.Equal(Levels.m_nIndexOfWorld, TheGameModes.global_nIndexOfWorld);
+        }
     }
 
     [Fact]
@@ -143,6 +150,10 @@ public class GameTests : Play
         Assert.True(objOldLevel == null && pOldSupporter == null);
         Assert.True(SupporterControl.Instance != null && Levels.m_listPaths[0] != null);
         Assert.Equal(GameState.Playing, GamePlayManager.Instance.m_eGameState);
+
+        Player.Instance.m_nScore = 700;
+        GamePlayManager.Instance.SetGameState(GameState.Win);
+        Assert.Contains("TxtPlayerScore \"Score: 700\"", Run("wait 0.1", "show"));
     }
 
     [Fact]
@@ -164,6 +175,11 @@ public class GameTests : Play
         var listFlying = pSupporter.m_listActiveBullets;
         pSupporter.OnShoot();
         Assert.DoesNotContain(listFlying, b => b.transform.parent == null);
+        var listBalls = Levels.m_listPaths[0].m_listBalls;
+        var arrayBalls = listBalls.ToArray();
+        listBalls.Clear();
+        pSupporter.OnShoot();
+        listBalls.AddRange(arrayBalls);
 
         Run("wait 3");
         Assert.Equal(18.43f, pSupporter.transform.eulerAngles.z, 1);
@@ -192,6 +208,10 @@ public class GameTests : Play
         Assert.Contains("Explosion(Clone)", Show());
         Assert.DoesNotContain("Explosion(Clone)", Run("wait 0.22", "show"));
         Assert.DoesNotContain("sub-frong", Show());
+
+        // The loaded bullet stays out of the pool, so a reset does not show a pooled bullet.
+        pSupporter.OnResetSupporter();
+        Assert.DoesNotContain(pSupporter.m_listBulletPool, b => b.activeInHierarchy);
     }
 
     [Fact]
@@ -201,6 +221,7 @@ public class GameTests : Play
         Assert.Contains("PLAYER CHANGED POSITION !!!", Run("tap PlayerPosition_2"));
         Assert.Equal(new Vector3(2, -3, -6), PlayerControl.Instance.transform.position);
         Assert.Equal(2, PlayerControl.Instance.m_nPosIndex);
+        Assert.False(PlayerControl.Instance.m_bMouseTouchOnBase);
         Run("tap PlayerPosition_2");
         Assert.Equal("NextBall", PlayerControl.Instance.m_objBallInGun.name);
         Assert.Equal(0.5f, PlayerControl.Instance.m_objBallInGun.transform.localPosition.y);

@@ -19,6 +19,8 @@ public class LivesTests : Play
         Run("key R");
         Assert.Equal(0, LifeSystemManager.Instance.nLives);
         Assert.Equal(0, UserStorage.Instance.m_nLives);
+        LifeSystemManager.Instance.AddLife(1);
+        Assert.Contains("TxtLives \"1\"", Run("wait 0.02", "show"));
     }
 
     [Fact]
