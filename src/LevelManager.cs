@@ -48,7 +48,6 @@ public class LevelManager : MonoBehaviour
 
     public int m_nTagetScore;
 
-    // [Unity]
     private void Awake()
     {
         // Only the first instance becomes Instance; later ones never replace it.
@@ -58,7 +57,6 @@ public class LevelManager : MonoBehaviour
         }
     }
 
-    // [LevelManager]
     public void DestroyOldObjects()
     {
         m_objPlayerPos1 = null;
@@ -74,7 +72,6 @@ public class LevelManager : MonoBehaviour
         }
     }
 
-    // [LevelManager]
     public void OnLoadLevel()
     {
         m_objLevelPrefab = null;
@@ -124,7 +121,6 @@ public class LevelManager : MonoBehaviour
         LoadFromXML();
     }
 
-    // [LevelManager]
     private GameObject LoadLevelPrefab(int nWorld, int nLevel)
     {
         // Test prefabs take the level index as is. Other modes convert the zero-based indices to
@@ -139,7 +135,6 @@ public class LevelManager : MonoBehaviour
         return prefabLevel2;
     }
 
-    // [LevelManager]
     private void GetLevelFromResource(int nWorld, int nLevel)
     {
         GameObject prefab = LoadLevelPrefab(nWorld, nLevel);
@@ -201,7 +196,6 @@ public class LevelManager : MonoBehaviour
         }
     }
 
-    // [LevelManager]
     public void LoadFromXML()
     {
         // Test mode always uses level 0 of the current world.

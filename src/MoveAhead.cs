@@ -5,7 +5,6 @@ public class MoveAhead : MonoBehaviour {
     private Vector2 m_vToPosition;
     public float m_fSpeed = 3.0f;
 
-    // [Unity]
     void Start()
     {
         if (PlayerControl.Instance != null)
@@ -15,7 +14,6 @@ public class MoveAhead : MonoBehaviour {
         }
     }
 
-    // [unity]
     void Update ()
     {
         // MoveTowards never overshoots, so the position reaches the goal exactly. The z coordinate
