@@ -138,7 +138,7 @@ public class LevelManager : MonoBehaviour
     private void GetLevelFromResource(int nWorld, int nLevel)
     {
         GameObject prefab = LoadLevelPrefab(nWorld, nLevel);
-        m_objInsLevelPrefab = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        m_objInsLevelPrefab = Instantiate(prefab, Vector3.zero, Quaternion.identity);
         m_objInsLevelPrefab.transform.SetParent(transform);
 
         // Path_2 is only looked for when Path_1 exists. Without Path_1, a "Spline" child must
@@ -190,7 +190,7 @@ public class LevelManager : MonoBehaviour
             m_bHasSupporter = true;
             m_objSupporterContainer.transform.position = trans_SupporterPosition.position;
 
-            m_objSupporter = (GameObject)Instantiate(m_prefabSupporter, Vector3.zero, Quaternion.identity);
+            m_objSupporter = Instantiate(m_prefabSupporter, Vector3.zero, Quaternion.identity);
             m_objSupporter.transform.SetParent(m_objSupporterContainer.transform);
             m_objSupporter.transform.localPosition = Vector3.zero;
         }

@@ -104,7 +104,7 @@ public class SupporterControl : MonoBehaviour
         // Range circle scale is range over the unit-marker distance; a range of 4 with a unit
         // distance of 2 gives scale 2. A zero unit distance would divide by zero.
         m_fUnitDistance = Vector2.Distance(this.transform.position, m_tranUnitTran.position);
-        m_tranCircle.localScale = new Vector3((TheEffectConfig.M_FDISTANCE_OF_SUPORTER / m_fUnitDistance)*1f, (TheEffectConfig.M_FDISTANCE_OF_SUPORTER / m_fUnitDistance)*1f, 0);
+        m_tranCircle.localScale = new Vector3(TheEffectConfig.M_FDISTANCE_OF_SUPORTER / m_fUnitDistance, TheEffectConfig.M_FDISTANCE_OF_SUPORTER / m_fUnitDistance, 0);
 
         m_iNumberBullet = TheEffectConfig.M_INUM_OF_BULLET_SUPPORT;
 
@@ -173,7 +173,7 @@ public class SupporterControl : MonoBehaviour
             
             // Vector2.Angle returns 0 to 180, so targets below the turret are mapped to 180 to 360
             // to get a full-circle angle.
-            float fAngle = Vector2.Angle(v2ColorBallPos - (Vector2)this.transform.position, (Vector2)Vector2.right);
+            float fAngle = Vector2.Angle(v2ColorBallPos - (Vector2)this.transform.position, Vector2.right);
             if (v2ColorBallPos.y - this.transform.position.y < 0)
             {
                 fAngle = 360 - fAngle;
