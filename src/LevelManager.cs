@@ -91,7 +91,6 @@ public class LevelManager : MonoBehaviour
             TheGameModes.global_nIndexOfLevel = m_nIndexOfLevel;
 
             m_pCurrentWorld = DataLoader.Instance.m_listWorlds[TheGameModes.global_nIndexOfWorld];
-            Level curLevel = m_pCurrentWorld.m_listLevels[TheGameModes.global_nIndexOfLevel];
 
             GetLevelFromResource(m_nIndexOfWorld, m_nIndexOfLevel);
         }
@@ -112,7 +111,6 @@ public class LevelManager : MonoBehaviour
         else
         {
             m_pCurrentWorld = DataLoader.Instance.m_listWorlds[0];
-            Level curLevel = m_pCurrentWorld.m_listLevels[0];
 
             m_nIndexOfLevel = TheGameModes.global_nIndexOfLevel;
             GetLevelFromResource(m_nIndexOfWorld, m_nIndexOfLevel);
@@ -127,12 +125,10 @@ public class LevelManager : MonoBehaviour
         // one-based names, so world 0, level 4 loads "World_1/Level_5".
         if (TheGameModes.s_nGameMode == 2)
         {
-            GameObject prefabLevel = Resources.Load<GameObject>(m_sLevelTestPrefix + "/Level_" + nLevel);
-            return prefabLevel;
+            return Resources.Load<GameObject>(m_sLevelTestPrefix + "/Level_" + nLevel);
         }
 
-        GameObject prefabLevel2 = Resources.Load<GameObject>(m_sLevelResourcePrefix + (nWorld + 1) + "/Level_" + (nLevel + 1));
-        return prefabLevel2;
+        return Resources.Load<GameObject>(m_sLevelResourcePrefix + (nWorld + 1) + "/Level_" + (nLevel + 1));
     }
 
     private void GetLevelFromResource(int nWorld, int nLevel)
@@ -213,12 +209,9 @@ public class LevelManager : MonoBehaviour
 
     public int CalTagetScore(int nScoreForEachBall, int nTotalBallForThisLevel)
     {
-        int result = 0;
         // One ball's score per ball plus a bonus worth 100 balls. For example, 50 per ball and 30
         // balls gives 1500 + 5000 = 6500.
-        result = (nScoreForEachBall * nTotalBallForThisLevel) + (100 * nScoreForEachBall);
-
-        return result;
+        return (nScoreForEachBall * nTotalBallForThisLevel) + (100 * nScoreForEachBall);
     }
 
     public int CalStarForThisLevel(int nScore, int nTaget)

@@ -56,17 +56,6 @@ public class MenuLose : MonoBehaviour
             // The target scene is stored on LoadingManager before the Loading scene is opened.
             SolreRen.LoadingManager.Instance.m_eGameScene = GameScene.GamePlay;
             SceneNavigationManager.Instance.LoadScene(GameScene.Loading);
-
-            if (Player.Instance.m_eCurrentMode == GameMode.Classic)
-            {
-                var sLevel = (GameMode)Player.Instance.m_nCurrentWorld + ": Level " + Player.Instance.m_nCurrentLevel.ToString();
-            }
-            else
-            {
-                var sLevel = (GameMode)Player.Instance.m_nCurrentWorld
-                           + ": World " + Player.Instance.m_nCurrentWorld.ToString()
-                           + ", Level " + Player.Instance.m_nCurrentLevel.ToString();
-            }
         }
         else if (pButton == m_pBtnHome)
         {

@@ -55,17 +55,6 @@ public class MenuPause : MonoBehaviour
             SolreRen.LoadingManager.Instance.m_eGameScene = GameScene.GamePlay;
             SceneNavigationManager.Instance.LoadScene(GameScene.Loading);
 
-            if (Player.Instance.m_eCurrentMode == GameMode.Classic)
-            {
-                var sLevel = (GameMode)Player.Instance.m_nCurrentWorld + ": Level " + Player.Instance.m_nCurrentLevel.ToString();
-            }
-            else
-            {
-                var sLevel = (GameMode)Player.Instance.m_nCurrentWorld 
-                           + ": World " + Player.Instance.m_nCurrentWorld.ToString()
-                           + ", Level " + Player.Instance.m_nCurrentLevel.ToString();
-            }
-
             // The icons are hidden on leaving, in addition to OnDisable.
             SolreRen.CrossPromotionManager.Instance.ShowIconButtons(false);
         }

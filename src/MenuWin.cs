@@ -65,7 +65,6 @@ public class MenuWin : MonoBehaviour
         m_pBtnReplay.interactable = true;
         m_pBtnHome.interactable = true;
 
-        int nLevel = Player.Instance.m_nCurrentLevel;
         int nWorld = Player.Instance.m_nCurrentWorld;
         // Arcade only: when the won level is the last of its world (index + 1 equals the level
         // count), the congratulation step runs after one second.
@@ -115,17 +114,6 @@ public class MenuWin : MonoBehaviour
             Debug.Log("Reset game!");
             SolreRen.LoadingManager.Instance.m_eGameScene = GameScene.GamePlay;
             SceneNavigationManager.Instance.LoadScene(GameScene.Loading);
-
-            if (Player.Instance.m_eCurrentMode == GameMode.Classic)
-            {
-                var sLevel = (GameMode)Player.Instance.m_nCurrentWorld + ": Level " + Player.Instance.m_nCurrentLevel.ToString();
-            }
-            else
-            {
-                var sLevel = (GameMode)Player.Instance.m_nCurrentWorld
-                           + ": World " + Player.Instance.m_nCurrentWorld.ToString()
-                           + ", Level " + Player.Instance.m_nCurrentLevel.ToString();
-            }
         }
         else if (pButton == m_pBtnHome)
         {

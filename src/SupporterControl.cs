@@ -179,8 +179,6 @@ public class SupporterControl : MonoBehaviour
                 fAngle = 360 - fAngle;
             }
 
-            Vector3 v3DirectorBullet = new Vector3(0, 0, fAngle);
-
             // The target is shifted by 360 so that RotateTowards turns along the shorter arc; the
             // turn is capped at 1000 degrees per second.
             if (CalcShortestRotDirection(transform.eulerAngles.z, fAngle))
