@@ -47,10 +47,9 @@ public class LifeSystemManager : MonoBehaviour
     public void AddLife(int nLives)
     {
         this.nLives += nLives;
-        // The cap is the literal 5, so changing m_nMaxLives alone does not change it.
-        if (this.nLives > 5)
+        if (this.nLives > m_nMaxLives)
         {
-            this.nLives = 5;
+            this.nLives = m_nMaxLives;
         }
         UserStorage.Instance.m_nLives = this.nLives;
         UserStorage.Instance.SaveData();
@@ -140,7 +139,7 @@ public class LifeSystemManager : MonoBehaviour
         if (timeInMin/15 >= 1)
         {
             Debug.Log("Got a life");
-            AddLife(Mathf.Min(timeInMin / 15, 5));
+            AddLife(Mathf.Min(timeInMin / 15, m_nMaxLives));
             ResetTimer();
         }
     }
