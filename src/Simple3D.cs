@@ -50,7 +50,7 @@ public class Simple3D : MonoBehaviour
 		pMesh.RecalculateBounds();
 
 		pMesh.name = "Triangle";
-		GetComponent<MeshFilter>().mesh = pMesh;
+		pMeshFilter.mesh = pMesh;
 	}
 
 	// Update is called once per frame

@@ -50,18 +50,18 @@ public class TheLevelPrefab : MonoBehaviour
         // Z order places the layer in front of the ground, which sits at 10, and the player
         // positions moved to -5 in front of both.
         layer.transform.position = new Vector3(0, 0, -4f);
-        this.transform.Find("Background").transform.position = new Vector3(0, 0, 10f);
+        this.transform.Find("Background").position = new Vector3(0, 0, 10f);
         layer.transform.localScale = new Vector2(1.7f, 1.7f);
-        this.transform.Find("Background").transform.localScale = m_vScaleOfBackground;
+        this.transform.Find("Background").localScale = m_vScaleOfBackground;
 
         if (this.transform.Find("PlayerPosition_1"))
         {
-            this.transform.Find("PlayerPosition_1").GetComponent<Transform>().position = this.transform.Find("PlayerPosition_1").GetComponent<Transform>().position + new Vector3(0, 0, -5);
+            this.transform.Find("PlayerPosition_1").position = this.transform.Find("PlayerPosition_1").position + new Vector3(0, 0, -5);
         }
 
         if (this.transform.Find("PlayerPosition_2"))
         {
-            this.transform.Find("PlayerPosition_2").GetComponent<Transform>().position = this.transform.Find("PlayerPosition_2").GetComponent<Transform>().position + new Vector3(0, 0, -5);
+            this.transform.Find("PlayerPosition_2").position = this.transform.Find("PlayerPosition_2").position + new Vector3(0, 0, -5);
         }
 
     }

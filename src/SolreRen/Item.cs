@@ -26,7 +26,7 @@ namespace SolreRen
         private void Start()
         {
             pRectTransform = GetComponent<RectTransform>();
-            vOrgSize = GetComponent<RectTransform>().sizeDelta;
+            vOrgSize = pRectTransform.sizeDelta;
             vOrgScale = this.transform.localScale;
             vOrgRotation = this.transform.rotation;
             
