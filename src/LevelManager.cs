@@ -83,9 +83,9 @@ public class LevelManager : MonoBehaviour
         {
             // Range with ints excludes the upper bound, giving 0..179: four worlds of 45 levels.
             // For example, 97 gives world 2, level 7.
-            int rand = UnityEngine.Random.Range(0, GameConfig.Instance.m_nMaxLevelOfWorld_Classic * GameConfig.MAX_WORLD);
-            m_nIndexOfWorld = rand / GameConfig.Instance.m_nMaxLevelOfWorld_Classic;
-            m_nIndexOfLevel = rand % GameConfig.Instance.m_nMaxLevelOfWorld_Classic;
+            int rand = UnityEngine.Random.Range(0, 45 * GameConfig.MAX_WORLD);
+            m_nIndexOfWorld = rand / 45;
+            m_nIndexOfLevel = rand % 45;
 
             TheGameModes.global_nIndexOfWorld = m_nIndexOfWorld;
             TheGameModes.global_nIndexOfLevel = m_nIndexOfLevel;
